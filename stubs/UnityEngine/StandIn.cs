@@ -140,7 +140,8 @@ namespace UnityEngine
                         exit = o < low || o > high ? -1 : exit;
                         continue;
                     }
-                    float t1 = Math.Min((low - o) / d, (high - o) / d), t2 = Math.Max((low - o) / d, (high - o) / d);
+                    float tLow = (low - o) / d, tHigh = (high - o) / d;
+                    float t1 = Math.Min(tLow, tHigh), t2 = Math.Max(tLow, tHigh);
                     if (t1 > enter)
                     {
                         enter = t1;
