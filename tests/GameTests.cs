@@ -383,7 +383,7 @@ public class GameTests
         Vehicle vehicle = boat.AddComponent<Vehicle>();
         vehicle.m_dMaxSpeed = 20;
         vehicle.m_dMaxForce = 100;
-        vehicle.m_dMaxTurnRate = 1;
+        vehicle.m_dMaxTurnRate = 2;
         Run(1);
         return vehicle;
     }
@@ -396,7 +396,7 @@ public class GameTests
         Near(new Vector3(-1, 0, 19), vehicle.m_pSteering.Calculate(), 1e-3f);
         vehicle.SetTargetSeek(new Vector3(0, 0, 0.6f));
         Near(new Vector3(-1, 0, 9), vehicle.m_pSteering.Calculate(), 1e-3f);
-        Assert.Equal(10, vehicle.MaxSpeed(), 3);
+        Assert.Equal(20, vehicle.MaxSpeed(), 3);
 
         GameObject rock = new GameObject("Rock");
         rock.transform.position = new Vector3(15, 0, 0);
@@ -419,7 +419,11 @@ public class GameTests
         }
         Near(new Vector3(-1, 0, 4), Only(s => s.SeekOn()).Calculate(), 1e-3f);
         Near(new Vector3(-1, 0, -6), Only(s => s.FleeOn()).Calculate(), 1e-3f);
-        Near(new Vector3(-3, 0, -4), Only(s => s.WanderOn()).Calculate(), 1e-3f);
+        SteeringBehavior wander = Only(s => s.WanderOn());
+        PropertySteeringBehavior tuning = (PropertySteeringBehavior)Private(wander, "mProStrBeh");
+        tuning.m_dWanderRadius = 5;
+        tuning.m_dWanderDistance = 1;
+        Near(new Vector3(4, 0, 5), wander.Calculate(), 1e-3f);
         Vector3 evade = Only(s => s.EvadeOn()).Calculate();
         Assert.True(evade.x < -1 && evade.z < -1);
 
@@ -438,17 +442,17 @@ public class GameTests
         SteeringBehavior seek = new SteeringBehavior(vehicle), evade = new SteeringBehavior(vehicle);
         seek.SeekOn();
         evade.EvadeOn();
+        // Evade flees the flee target, not the seek target, under every method.
         for (int method = 0; method < 3; method++)
         {
             seek.Set_Summing_Method(method);
             Assert.Equal(2, seek.Calculate().magnitude, 4);
+            evade.Set_Summing_Method(method);
+            vehicle.SetTargetFlee(new Vector3(0, 0, 100));
+            Near(Vector3.zero, evade.Calculate(), 1e-6f);
+            vehicle.SetTargetFlee(new Vector3(0, 0, -5));
+            Assert.True(evade.Calculate().z > 1);
         }
-        // Evade reads the seek target when weighted or dithered, the flee target (out of reach) when prioritized.
-        evade.Set_Summing_Method(1);
-        evade.Set_Summing_Method(7);
-        Near(Vector3.zero, evade.Calculate(), 1e-6f);
-        evade.Set_Summing_Method(2);
-        Assert.Equal(2, evade.Calculate().magnitude, 4);
         vehicle.m_dMaxForce = 0;
         seek.Set_Summing_Method(1);
         Near(Vector3.zero, seek.Calculate(), 1e-6f);
@@ -461,11 +465,12 @@ public class GameTests
         vehicle.m_pSteering.Set_Summing_Method(2);
         Vector3 dithered = vehicle.m_pSteering.Calculate();
         vehicle.m_pSteering.Set_Summing_Method(0);
+        vehicle.m_pSteering.Set_Summing_Method(7);
         Assert.True(vehicle.m_pSteering.Calculate().x < dithered.x - 80);
     }
 
     [Fact]
-    public void OnIsTrueOnlyForTheOneActiveBehaviourAndOffClearsOnlyThat()
+    public void OnIsTrueForEachActiveBehaviourAndOffClearsOnlyThat()
     {
         SteeringBehavior steering = new SteeringBehavior(Boat(Vector3.zero));
         steering.SeekOn();
@@ -477,11 +482,15 @@ public class GameTests
         Assert.False(steering.isSeekOn());
         steering.WanderOn();
         steering.SeekOn();
-        Assert.False(steering.isWanderOn());
-        Assert.False(steering.isSeekOn());
+        steering.FleeOn();
+        Assert.True(steering.isWanderOn());
+        Assert.True(steering.isSeekOn());
+        Assert.False(steering.isArriveOn());
         steering.WanderOff();
         Assert.False(steering.isWanderOn());
-        Assert.False(steering.isSeekOn());
+        Assert.True(steering.isSeekOn());
+        // Seek and flee, both at the boat itself, each pull back against its velocity (1, 0, 1).
+        Near(new Vector3(-2, 0, -2), steering.Calculate(), 1e-3f);
     }
 
     [Fact]

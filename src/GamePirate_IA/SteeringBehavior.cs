@@ -65,13 +65,11 @@ namespace GamePirate_IA
 
         }
         /// <summary>
-        /// This compares the whole flag set for equality, not a single bit. It is true only when bt
-        /// is the sole active behaviour, so with two flags set, every On check fails and no force
-        /// is added.
+        /// True when bt's bit is set, whichever other behaviours are active too.
         /// </summary>
         public bool On(behavior_type bt) // Comprueba si el behavior esta activo
         {
-            return (m_iFlags == bt);
+            return ((m_iFlags & bt) == bt);
         }
 
         public void SetTarget(Vector3 t)
@@ -287,7 +285,7 @@ namespace GamePirate_IA
             
             if (On(behavior_type.evade))
             {
-                m_vSteeringForce += Evade(m_pVehicle.TargetSeek()) * mProStrBeh.m_dWeightEvade;//se mueve al lado contrario que lo que le pasan q deberia seguir/estrategico
+                m_vSteeringForce += Evade(m_pVehicle.TargetFlee()) * mProStrBeh.m_dWeightEvade;//se mueve al lado contrario que lo que le pasan q deberia seguir/estrategico
             }
 
             if (On(behavior_type.separation))
@@ -359,7 +357,7 @@ namespace GamePirate_IA
 
             if (On(behavior_type.evade))
             {
-                m_vSteeringForce += Evade(m_pVehicle.TargetSeek()) * mProStrBeh.m_dWeightEvade;
+                m_vSteeringForce += Evade(m_pVehicle.TargetFlee()) * mProStrBeh.m_dWeightEvade;
 
                 if (m_vSteeringForce.magnitude != 0)
                 {
@@ -459,9 +457,7 @@ namespace GamePirate_IA
 
         /// <summary>
         /// The desired speed is distance divided by (deceleration × 0.03), capped at MaxSpeed.
-        /// Example: distance 6 at normal gives 6/0.06 = 100, then the cap applies. The cap is
-        /// written back through SetMaxSpeed, so MaxSpeed can only shrink across calls while the
-        /// ship is near the target. SetMaxSpeed ignores non-positive values.
+        /// Example: distance 6 at normal gives 6/0.06 = 100, then the cap applies.
         /// </summary>
         Vector3 Arrive(Vector3 TargetPos, Deceleration deceleration)
         {
@@ -486,14 +482,9 @@ namespace GamePirate_IA
 
                 clampedSpeed = Mathf.Min(clampedSpeed, m_pVehicle.MaxSpeed()); // se asegura que no exceda la velocidad maxima
 
-                // Multiplied by MaxTurnRate, the desired velocity has magnitude clampedSpeed ×
-                // MaxTurnRate rather than clampedSpeed.
-                Vector3 desired_velocity = toTarget * clampedSpeed * m_pVehicle.MaxTurnRate() / distance;
+                Vector3 desired_velocity = toTarget * clampedSpeed / distance;
 
                 desiredVelocity = desired_velocity - m_pVehicle.Velocity();
-
-
-                m_pVehicle.SetMaxSpeed(clampedSpeed);
 
                 return desiredVelocity;
             }
@@ -518,9 +509,9 @@ namespace GamePirate_IA
         }
 
         /// <summary>
-        /// Ignores the jitter value. The result is the fixed point radius × flat unit position +
-        /// (distance,0,distance) minus the current position. With both values left at 0 this is
-        /// just -position.
+        /// Ignores the jitter value. The target is the point radius × flat unit position +
+        /// (distance,0,distance) in the vehicle's own space; the result points from the vehicle to
+        /// it. With both values left at 0 this is zero.
         /// </summary>
         Vector3 Wander() //calcula un punto para que el barco siga navegando
         {
@@ -534,9 +525,9 @@ namespace GamePirate_IA
           
             Vector3 targetLocal2 = targetLocal + new Vector3(mProStrBeh.m_dWanderDistance, 0, mProStrBeh.m_dWanderDistance);
             
-            Vector3 targetWorld = targetLocal2 - m_pVehicle.transform.position;
+            Vector3 targetWorld = m_pVehicle.transform.position + m_pVehicle.transform.rotation * targetLocal2;
             
-            return targetWorld;
+            return targetWorld - m_pVehicle.transform.position;
         }
 
         /// <summary>

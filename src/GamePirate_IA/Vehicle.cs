@@ -40,8 +40,7 @@ namespace GamePirate_IA
 
             ThisHealth = GetComponent<GamePirate.Health>();
             
-                // Only arrive is switched on, with weighted summing (method 0). Because On tests
-                // equality, adding any other flag would disable arrive as well.
+                // Only arrive is switched on, with weighted summing (method 0).
                 m_pSteering = new SteeringBehavior(this);//Please remember que la referencia this es el componente Vehicle
             m_pSteering.ArriveOn();
             m_pSteering.Set_Summing_Method(0);
@@ -99,7 +98,7 @@ namespace GamePirate_IA
             return this.m_dMaxSpeed;
         }
         /// <summary>
-        /// Zero and negative values are ignored. Arrive depends on this when its cap would be 0.
+        /// Zero and negative values are ignored.
         /// </summary>
         public void SetMaxSpeed(float new_speed)//establece la velocidad maxima
         {
@@ -184,9 +183,7 @@ namespace GamePirate_IA
                     {
                         ThisRigidbody.detectCollisions = false;
 
-                        // Quaternion (0,0,0,0) is not a unit rotation. Unity treats it as invalid
-                        // and the resulting rotation is unspecified.
-                        Instantiate(ExplosionDead,ThisRigidbody.transform.position,new Quaternion(0,0,0,0));
+                        Instantiate(ExplosionDead,ThisRigidbody.transform.position,Quaternion.identity);
                     }
 
                     // The ship is removed only after it sinks below y = -5. The supply is placed
