@@ -525,9 +525,9 @@ namespace GamePirate_IA
           
             Vector3 targetLocal2 = targetLocal + new Vector3(mProStrBeh.m_dWanderDistance, 0, mProStrBeh.m_dWanderDistance);
             
-            Vector3 targetWorld = m_pVehicle.transform.position + m_pVehicle.transform.rotation * targetLocal2;
+            Vector3 targetWorld = m_pVehicle.transform.rotation * targetLocal2;
             
-            return targetWorld - m_pVehicle.transform.position;
+            return targetWorld;
         }
 
         /// <summary>
