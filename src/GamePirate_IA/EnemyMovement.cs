@@ -157,7 +157,6 @@ namespace GamePirate_IA
                 DireAt.Normalize();
                 angle = Vector3.Angle(transform.forward, DireAt);
 
-            #region Todo esto ya revisa bien
             switch (Collision())
                 {
                     case 0:
@@ -184,7 +183,6 @@ namespace GamePirate_IA
                         }
                         break;
                 }
-            #endregion
             RotarTimon();
 
             if (m_Car && mForceShip)
