@@ -244,9 +244,7 @@ namespace GamePirate_IA
 
             if (On(behavior_type.separation))
             {
-                Vector3 temp = Separation(m_pVehicle.TargetFlee());
-
-                force = temp * mProStrBeh.m_dWeightSeparation;
+                force = Separation(m_pVehicle.TargetFlee()) * mProStrBeh.m_dWeightSeparation;
 
                 if (!AccumulateForce(ref m_vSteeringForce, force)) return m_vSteeringForce;
             }
@@ -257,8 +255,6 @@ namespace GamePirate_IA
         //Este metodo toma todas las fuerzas de los barco y las suma
         Vector3 CalculateWeighted()
         {
-            Vector3 force = Vector3.zero;
-
             if (On(behavior_type.seek))
             {
                 m_vSteeringForce += Seek(m_pVehicle.TargetSeek()) * mProStrBeh.m_dWeightSeek;//se mueve en direccion al target se le pasa los target(puntos) que ha de seguir
@@ -303,8 +299,6 @@ namespace GamePirate_IA
         /// </summary>
         Vector3 CalculateDithered()
         {
-
-            Vector3 force = Vector3.zero;
 
 
             if (On(behavior_type.seek))
@@ -465,8 +459,6 @@ namespace GamePirate_IA
 
             Vector3 toTarget = TargetPos - m_pVehicle.transform.position;
 
-            Vector3 desiredVelocity = Vector3.zero;
-
              float distance = Vector3.Magnitude(toTarget);
             float speed = 0;
              if (distance > 0)
@@ -482,11 +474,9 @@ namespace GamePirate_IA
 
                 clampedSpeed = Mathf.Min(clampedSpeed, m_pVehicle.MaxSpeed()); // se asegura que no exceda la velocidad maxima
 
-                Vector3 desired_velocity = toTarget * clampedSpeed / distance;
+                Vector3 desiredVelocity = toTarget * clampedSpeed / distance;
 
-                desiredVelocity = desired_velocity - m_pVehicle.Velocity();
-
-                return desiredVelocity;
+                return desiredVelocity - m_pVehicle.Velocity();
             }
 
             return Vector3.zero;
@@ -501,8 +491,7 @@ namespace GamePirate_IA
         {
             Vector3  ToPursuer = pursuer - m_pVehicle.transform.position;
 
-            float speed = 1;
-            speed = (m_pVehicle.MaxSpeed() != 0)?m_pVehicle.MaxSpeed():1;
+            float speed = (m_pVehicle.MaxSpeed() != 0)?m_pVehicle.MaxSpeed():1;
             float LookAheadTime = Vector3.Magnitude(ToPursuer) / (speed + 22);
 
             return Flee(pursuer + new Vector3(10,0,10) * LookAheadTime);
@@ -515,8 +504,6 @@ namespace GamePirate_IA
         /// </summary>
         Vector3 Wander() //calcula un punto para que el barco siga navegando
         {
-            float JitterThisTimeSlice = mProStrBeh.m_dWanderJitter;
-
             Vector3 targetLocal = m_pVehicle.transform.position;
             targetLocal.y = 0;
             targetLocal.Normalize();
@@ -525,9 +512,7 @@ namespace GamePirate_IA
           
             Vector3 targetLocal2 = targetLocal + new Vector3(mProStrBeh.m_dWanderDistance, 0, mProStrBeh.m_dWanderDistance);
             
-            Vector3 targetWorld = m_pVehicle.transform.rotation * targetLocal2;
-            
-            return targetWorld;
+            return m_pVehicle.transform.rotation * targetLocal2;
         }
 
         /// <summary>
