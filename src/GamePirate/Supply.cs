@@ -21,7 +21,7 @@ namespace GamePirate
 				Health oHealth = other.gameObject.GetComponent<Health>();
 				if(oHealth)
 				{
-					mHealth = oHealth ? other.gameObject.GetComponent<Health>() : null;
+					mHealth = oHealth;
 					// Truncating the float roll gives 30 to 59, or 60 only when Range returns
 					// exactly 60.
 					mHealth.currentHealth += (int)Random.Range(30.0f, 60.0f);

@@ -83,8 +83,8 @@ public class WinForce : MonoBehaviour
 		changeForce=true;
 		// The direction is set here only. The step functions then move toward the target until
 		// they pass it.
-		inct_dect_angle=Currentangle<=Nextangle?true:false;
-		inct_dect_force=CurrentForce<=NextForce?true:false;
+		inct_dect_angle=Currentangle<=Nextangle;
+		inct_dect_force=CurrentForce<=NextForce;
 		
 		return true;
 	}
