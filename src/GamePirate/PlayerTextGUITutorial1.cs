@@ -44,11 +44,11 @@ public class PlayerTextGUITutorial1 : MonoBehaviour
 		txt.normal.textColor = new Color(0, 0, 0.5f, 1);
 		
 		// Add the actual text to the font for display
-		string GUILable = " Health " + mHealth.currentHealth.ToString();
-		string laStringDeRepresentacion = "/ Check Point " + Tutorial1.instance.GetCurrentCheckPoint() + " / Count Check Point " + Tutorial1.instance.CountObjetivo;
+		string healthText = " Health " + mHealth.currentHealth.ToString();
+		string checkPointText = "/ Check Point " + Tutorial1.instance.GetCurrentCheckPoint() + " / Count Check Point " + Tutorial1.instance.CountObjetivo;
 		
 		// Finally, display the actual text
-		GUI.Label(Text_Layout, GUILable + laStringDeRepresentacion, txt);
+		GUI.Label(Text_Layout, healthText + checkPointText, txt);
 	}	
 
 	

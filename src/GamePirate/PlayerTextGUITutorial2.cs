@@ -44,13 +44,13 @@ public class PlayerTextGUITutorial2 : MonoBehaviour
 		txt.normal.textColor = new Color(0, 0, 0.5f, 1);
 		
 		// Add the actual text to the font for display
-		string GUILable = " Health " ;
+		string healthLabel = " Health " ;
 
 		// Shows health, ships killed so far, and the target ship count.
-		string laStringDeRepresentacion = GUILable + mHealth.currentHealth.ToString()+"/ Kill Ship "+Tutorial2.instance.Count+" / Count Ship "+Tutorial2.instance.CountObjetivo;
+		string labelText = healthLabel + mHealth.currentHealth.ToString()+"/ Kill Ship "+Tutorial2.instance.Count+" / Count Ship "+Tutorial2.instance.CountObjetivo;
 		
 		// Finally, display the actual text
-		GUI.Label(Text_Layout,laStringDeRepresentacion,txt);
+		GUI.Label(Text_Layout,labelText,txt);
 	}	
 
 	

@@ -23,8 +23,8 @@ public class Trigger : MonoBehaviour
 	
 	void Update () 
 	{
-		float Local=Vector3.Distance(player.transform.position,this.transform.position);	
-		if(Local<Radio && band==false  )
+		float distance=Vector3.Distance(player.transform.position,this.transform.position);	
+		if(distance<Radio && band==false  )
 			{
 			 thisObject = Instantiate(instanceObject, transform.position,transform.rotation) as GameObject;
 				if(thisObject.GetComponent<Health>())

@@ -19,9 +19,9 @@ public class TriggerTuto2 : MonoBehaviour
 	
 	void Update () 
 	{
-		float Local=Vector3.Distance(player.transform.position,this.transform.position);	
+		float distance=Vector3.Distance(player.transform.position,this.transform.position);	
 		// band starts false, so the first frame the player is closer than Radio spawns the object.
-		if(Local<Radio && band==false  )
+		if(distance<Radio && band==false  )
 			{
 			 thisObject = Instantiate(instanceObject, transform.position,transform.rotation) as GameObject;
 				if(thisObject.GetComponent<Health>())
